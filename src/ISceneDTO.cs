@@ -1,0 +1,5 @@
+/// <summary>
+/// The config a scene is loaded with.
+/// </summary>
+public interface ISceneDTO {
+}

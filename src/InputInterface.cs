@@ -1,0 +1,5 @@
+/// <summary>
+/// Base of the screens' input interfaces.
+/// </summary>
+public interface InputInterface {
+}
