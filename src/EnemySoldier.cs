@@ -93,7 +93,7 @@ public class EnemySoldier : MonoBehaviour {
 		// Damage is raised on every shot with no line-of-sight check.
 		GameEvents.HitPlayer(damage);
 		float rand2  = Random.RandomRange(0.5f,1.5f);
-		yield return new WaitForSeconds(rand);
+		yield return new WaitForSeconds(rand2);
 		if(MuzzleParticle){
 			MuzzleParticle.SetActive(false);
 		}

@@ -81,7 +81,7 @@ public class EnemyTank : MonoBehaviour {
 				GameEvents.HitPlayer(damage);
 			}
 			float rand2  = Random.RandomRange(0.5f,1.5f);
-			yield return new WaitForSeconds(rand);
+			yield return new WaitForSeconds(rand2);
 			if(MuzzleParticle){
 				MuzzleParticle.SetActive(false);
 			}
@@ -113,16 +113,15 @@ public class EnemyTank : MonoBehaviour {
 			if(MuzzleParticle){
 				MuzzleParticle.SetActive(false);
 			}
-			// Physics is enabled for the blast push and is meant to be made kinematic again after
-			// 4 seconds.
+			// Physics is enabled for the blast push and made kinematic again after 4 seconds.
 			rigidbody.isKinematic = false;
 			rigidbody.AddExplosionForce(5, transform.position*1.13f, 10);
+			StopAllCoroutines();
 			StartCoroutine(KinematicAfterSeconds(4));
 
 			if(destroySound){
 				SoundManager.PlaySFX(destroySound);
 			}
-			StopAllCoroutines();
 			// EnemyKilled is raised once, even though the effects replay on each further call.
 			if(!_isDead){
 				_isDead = true;

@@ -76,7 +76,7 @@ public class FPSInputControllerNew : MonoBehaviour {
 				Vector2 v2 = new Vector2(Input.touches[i].position.x, Screen.height - Input.touches[i].position.y);
 
 				// Only touches outside every control area steer the camera.
-				if(!touchShoot.AreaTouch.Contains(v2) && !touchMove.AreaTouch.Contains(v2) && !touchReload.AreaTouch.Contains(v2) && !touchChangeWeapon.AreaTouch.Contains(v2) && !touchSprint.AreaTouch.Contains(v2)){
+				if(!touchShoot.AreaTouch.Contains(v2) && !touchZoom.AreaTouch.Contains(v2) && !touchMove.AreaTouch.Contains(v2) && !touchReload.AreaTouch.Contains(v2) && !touchChangeWeapon.AreaTouch.Contains(v2) && !touchSprint.AreaTouch.Contains(v2)){
 
 					if (Input.touches[i].phase == TouchPhase.Moved)
 					{
