@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine {
 	public class Object {
@@ -73,6 +74,7 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type){ return components.Find(type.IsInstanceOfType); }
+		public T[] GetComponents<T>() where T : Component { return components.OfType<T>().ToArray(); }
 
 		/// <summary>Calls the named method, whatever its visibility, on every component that has one.</summary>
 		public void SendMessage(string methodName, object value = null){
