@@ -57,12 +57,12 @@ public static class Scenes {
 		Make("Camera", 0, 0, player).AddComponent<ScreenShake>();
 		FPSInputControllerNew input = player.AddComponent<FPSInputControllerNew>();
 		input.control = player.AddComponent<InputControl>();
-		input.touchMove = new TouchScreenVal { AreaTouch = new Rect(0, 420, 300, 300) };
-		input.touchSprint = new TouchScreenVal { AreaTouch = new Rect(0, 300, 300, 100) };
-		input.touchShoot = new TouchScreenVal { AreaTouch = new Rect(1080, 520, 200, 200) };
-		input.touchZoom = new TouchScreenVal { AreaTouch = new Rect(1080, 300, 200, 200) };
-		input.touchReload = new TouchScreenVal { AreaTouch = new Rect(880, 620, 200, 100) };
-		input.touchChangeWeapon = new TouchScreenVal { AreaTouch = new Rect(1080, 0, 200, 100) };
+		input.touchMove = Area(0, 420, 300, 300);
+		input.touchSprint = Area(0, 300, 300, 100);
+		input.touchShoot = Area(1080, 520, 200, 200);
+		input.touchZoom = Area(1080, 300, 200, 200);
+		input.touchReload = Area(880, 620, 200, 100);
+		input.touchChangeWeapon = Area(1080, 0, 200, 100);
 		AmmoBinder ammo = Make("AmmoLabel", 0, 0).AddComponent<AmmoBinder>();
 		ammo.Text = ammo.gameObject.AddComponent<UILabel>();
 		ammo.Weapons = new[] { Weapon("Rifle", player, true, 30, 90), Weapon("Pistol", player, false, 12, 36) };
@@ -116,6 +116,10 @@ public static class Scenes {
 		bomb.BombTimer = 5;
 		bomb.Explosions = new[] { Make("Explosion1", 0, 12, level, false), Make("Explosion2", 2, 12, level, false) };
 		bomb.HelicopterAnim = Make("Helicopter", 0, 14, level).AddComponent<Animation>();
+	}
+
+	static TouchScreenVal Area(float x, float y, float width, float height){
+		return new TouchScreenVal { AreaTouch = new Rect(x, y, width, height) };
 	}
 
 	static WeaponBehavior Weapon(string name, GameObject player, bool active, int bullets, int ammo){

@@ -1,5 +1,4 @@
-// Stand-in for Unity 4's UnityEngine (not Unity): the built-in components that the scripts use,
-// and a line test against sphere colliders in place of a physics engine.
+// Stand-in for Unity 4's UnityEngine (not Unity): built-in components; a line test against spheres.
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
-// Stand-in for Unity 4's UnityEngine (not Unity): objects, components and their life cycle, just
-// enough for the game's scripts to run. EngineHost plays the engine's part.
+// Stand-in for Unity 4's UnityEngine (not Unity): objects, components and their life cycle.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,11 +16,6 @@ namespace UnityEngine {
 		public override bool Equals(object o){ return o is Object ? this == (Object)o : false; }
 		public override int GetHashCode(){ return base.GetHashCode(); }
 		public override string ToString(){ return name; }
-
-		public static void Destroy(Object o){
-			GameObject go = o as GameObject;
-			if(go != null) EngineHost.Unload(go); else o.destroyed = true;
-		}
 
 		public static void DontDestroyOnLoad(Object o){
 			GameObject go = o as GameObject;

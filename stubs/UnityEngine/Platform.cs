@@ -1,5 +1,4 @@
-// Stand-in for Unity 4's UnityEngine (not Unity): the device, input, saved preferences, logging and
-// the immediate-mode GUI. The host sets the screen and the touches; the GUI keeps what it drew.
+// Stand-in for Unity 4's UnityEngine (not Unity): device, input set by the host, PlayerPrefs, log, GUI.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
