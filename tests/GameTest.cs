@@ -11,8 +11,8 @@ using Xunit;
 /// </summary>
 public abstract class GameTest {
 	protected GameTest(){
-		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"));
 		EngineHost.Reset();
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"));
 		Screen.width = 1280;
 		Screen.height = 720;
 		Screen.dpi = 160;

@@ -4,10 +4,7 @@ using Xunit;
 public class LevelSelectTests : GameTest {
 	[Fact]
 	public void TapOnUnlockedButtonPlaysItsLevel(){
-		PlayerPrefs.SetInt("CurrentLevel", 2);
-		Load("Map");
-		Find("Level2Button").SendMessage("OnMouseDown");
-		Wait(0.05f);
+		Play(2);
 		Assert.Equal("Level", Application.loadedLevelName);
 		Assert.Equal(Find("Spawn2").transform.position, Find("Player").transform.position);
 		Assert.NotNull(Find("Level2Objects"));
