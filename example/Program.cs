@@ -23,7 +23,7 @@ public static class Program {
 		while((line = Console.ReadLine()) != null){
 			try {
 				Command(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
-			} catch(Exception e) when (e is ArgumentException || e is FormatException){
+			} catch(Exception e){
 				Console.WriteLine(e.Message);
 			}
 		}
