@@ -25,11 +25,13 @@ public class SceneTests : GameTest {
 		Load("Map");
 		Assert.True(Get<ExampleLevelButton>("Level2Button").IsUnlocked);
 		Assert.False(Get<ExampleLevelButton>("Level3Button").IsUnlocked);
+		// A win on level 1 with 2 unlocked, then on the last level.
 		foreach(int level in new[] { 1, 3 }){
-			PlayerPrefs.SetInt("CurrentLevel", level == 3 ? 3 : 2);
+			int saved = System.Math.Max(level, 2);
+			PlayerPrefs.SetInt("CurrentLevel", saved);
 			Bigfoot.Singleton<GeneralEventSystem>.Instance.LoadLevelWithConfig("Map", new ExampleLevelDTO { LevelNumber = level, IsLevelWon = true });
 			Wait(0.05f);
-			Assert.Equal(level == 3 ? 3 : 2, PlayerPrefs.GetInt("CurrentLevel", 0));
+			Assert.Equal(saved, PlayerPrefs.GetInt("CurrentLevel", 0));
 		}
 	}
 
