@@ -44,7 +44,7 @@ public static class Program {
 			}
 			Find(a[1]).SendMessage("OnTriggerEnter", col);
 		}else if(a[0] == "touch" && (a.Length == 4 || a.Length == 6)){
-			Touch touch = new Touch { fingerId = Input.touchCount, position = new Vector2(Number(a[1]), Number(a[2])), phase = Enum.Parse<TouchPhase>(a[3], true) };
+			Touch touch = new Touch { position = new Vector2(Number(a[1]), Number(a[2])), phase = Enum.Parse<TouchPhase>(a[3], true) };
 			if(a.Length == 6){
 				touch.deltaPosition = new Vector2(Number(a[4]), Number(a[5]));
 			}

@@ -51,9 +51,7 @@ namespace UnityEngine {
 
 	public class Rigidbody : Component {
 		public bool isKinematic;
-		/// <summary>The force of the last explosion that pushed this body.</summary>
-		public float explosionForce;
-		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius){ this.explosionForce = explosionForce; }
+		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius){}
 	}
 
 	public class AudioClip : Object {
