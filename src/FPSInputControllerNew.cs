@@ -80,13 +80,13 @@ public class FPSInputControllerNew : MonoBehaviour {
 
 					if (Input.touches[i].phase == TouchPhase.Moved)
 					{
-						// Look follows the per-frame finger delta times the sensitivity. An ended
-						// or cancelled touch zeroes it so the view stops turning.
+						// Look follows the per-frame finger delta times the sensitivity. An ended,
+						// cancelled or still touch zeroes it so the view stops turning.
 						control.lookX = Input.touches[i].deltaPosition.x*TouchSensMult;
 						control.lookY = Input.touches[i].deltaPosition.y*TouchSensMult;
 						
 					}
-					else if ((Input.touches[i].phase == TouchPhase.Ended || Input.touches[i].phase == TouchPhase.Canceled)){
+					else if ((Input.touches[i].phase == TouchPhase.Ended || Input.touches[i].phase == TouchPhase.Canceled || Input.touches[i].phase == TouchPhase.Stationary)){
 						control.lookY = 0;
 						control.lookX = 0;
 					}
@@ -124,10 +124,12 @@ public class FPSInputControllerNew : MonoBehaviour {
 			Vector2 v2ss = touchMove.OnTouchDirection(false);
 			control.moveX = v2ss.x;
 			control.moveY = v2ss.y;
-		}else if(Input.touchCount==0){
-			// With no fingers down, look input is cleared.
+		}else{
+			// With no fingers down, or once the game has ended or paused, all input is cleared.
 			control.lookX = 0;
 			control.lookY = 0;
+			control.moveX = control.moveY = 0;
+			control.fireHold = control.reloadPress = control.selectNextPress = control.sprintHold = false;
 		}
 	}
 	void OnGUI(){

@@ -22,11 +22,13 @@ public class PlayerTests : GameTest {
 	public void OnlyADragOutsideEveryControlSteers(){
 		Play(1);
 		InputControl control = Get<InputControl>("Player");
-		Touch(640, 360, TouchPhase.Moved, 8, -4);
-		Assert.Equal(2, control.lookX);
-		Assert.Equal(-1, control.lookY);
-		Touch(640, 360, TouchPhase.Ended);
-		Assert.Equal(0, control.lookX);
+		foreach(TouchPhase phase in new[] { TouchPhase.Stationary, TouchPhase.Ended }){
+			Touch(640, 360, TouchPhase.Moved, 8, -4);
+			Assert.Equal(2, control.lookX);
+			Assert.Equal(-1, control.lookY);
+			Touch(640, 360, phase);
+			Assert.Equal(0, control.lookX);
+		}
 		Touch(1180, 320, TouchPhase.Moved, 8, -4);
 		Assert.Equal(0, control.lookX);
 	}
