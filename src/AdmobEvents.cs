@@ -17,8 +17,9 @@ public static class AdmobEvents  {
 	public static System.Action<string> OnBannerFailedToLoad;
 
 	public static void HandleInterstitialLoaded(){
-		// Once an interstitial arrives, the failure handler is detached. The received and close
-		// handlers stay attached.
+		// Once an interstitial arrives, the received and failure handlers are detached. The close
+		// handler stays attached.
+		AdMobDLL.AdMobPlugin.OnInterstitialRecieved -= HandleInterstitialLoaded;
 		AdMobDLL.AdMobPlugin.OnInterstitialRequestFailed -= IntrestitialFailedToLoad;
 
 		if(OnHandleInterstitialLoaded !=null){
@@ -67,7 +68,9 @@ public static class AdmobEvents  {
 	}
 
 	public static void RequestBanner(string banner_id){
+		AdMobDLL.AdMobPlugin.OnBannerReceived -= BannerReceived;
 		AdMobDLL.AdMobPlugin.OnBannerReceived += BannerReceived;
+		AdMobDLL.AdMobPlugin.OnBannerRequestFailed -= BannerFailed;
 		AdMobDLL.AdMobPlugin.OnBannerRequestFailed += BannerFailed;
 		AdMobDLL.AdMobPlugin.RequestBanner(banner_id);
 
@@ -79,7 +82,9 @@ public static class AdmobEvents  {
 	}
 
 	public static void RequestBanner(string banner_id, AdMobDLL.AdMobPlugin.VerticalAlign vAlign, AdMobDLL.AdMobPlugin.HorizontalAlign hAlign){
+		AdMobDLL.AdMobPlugin.OnBannerReceived -= BannerReceived;
 		AdMobDLL.AdMobPlugin.OnBannerReceived += BannerReceived;
+		AdMobDLL.AdMobPlugin.OnBannerRequestFailed -= BannerFailed;
 		AdMobDLL.AdMobPlugin.OnBannerRequestFailed += BannerFailed;
 		AdMobDLL.AdMobPlugin.RequestBanner(banner_id, vAlign, hAlign);
 
@@ -89,7 +94,9 @@ public static class AdmobEvents  {
 	}
 	
 	public static void RequestBanner(string banner_id, AdMobDLL.AdMobPlugin.VerticalAlign vAlign, AdMobDLL.AdMobPlugin.HorizontalAlign hAlign, float width, float height){
+		AdMobDLL.AdMobPlugin.OnBannerReceived -= BannerReceived;
 		AdMobDLL.AdMobPlugin.OnBannerReceived += BannerReceived;
+		AdMobDLL.AdMobPlugin.OnBannerRequestFailed -= BannerFailed;
 		AdMobDLL.AdMobPlugin.OnBannerRequestFailed += BannerFailed;
 		// The plugin takes the size before the alignment, the reverse of this method's parameter
 		// order.

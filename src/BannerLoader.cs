@@ -22,6 +22,11 @@ public class BannerLoader : MonoBehaviour {
 		AdmobEvents.OnBannerFailedToLoad += BannerFailed;
 }
 
+	void OnDestroy(){
+		AdmobEvents.OnHandleBannerLoaded -= BannerLoaded;
+		AdmobEvents.OnBannerFailedToLoad -= BannerFailed;
+	}
+
 	void BannerLoaded()
 	{
 		// _adRequested is set only when a banner has loaded, so taps during a pending or failed

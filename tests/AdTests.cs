@@ -23,6 +23,7 @@ public class AdTests : GameTest {
 		Tap(true, true);
 		Assert.Equal("AdMob: banner requested for 'unit', 350x150 Top Left", EngineHost.Log[^1]);
 		Assert.Equal("No ad unit id", Tap(false, false, "").text.text);
+		Assert.Single(EngineHost.Log, l => l == "Error: No ad unit id");
 	}
 
 	[Fact]
@@ -53,6 +54,7 @@ public class AdTests : GameTest {
 		Assert.Equal(1, shown);
 		Assert.Equal(1, closed);
 		AdmobEvents.RequestInterstitial("unit");
+		Assert.Equal(2, loaded);
 		AdmobEvents.ShowInterstitial();
 		Assert.Equal(2, closed);
 	}
