@@ -8,11 +8,14 @@ public class BoomMotherfucker : MonoBehaviour {
 	public float BombTimer;
 	public Material BombPlantedMaterial;
 	public Animation HelicopterAnim;
+	bool _planted;
 
 	/// <summary>
-	/// Each tap marks the bomb as planted and starts another countdown.
+	/// The first tap marks the bomb as planted and starts the countdown; later taps do nothing.
 	/// </summary>
 	void OnMouseDown(){
+		if(_planted) return;
+		_planted = true;
 		renderer.material = BombPlantedMaterial;
 		StartCoroutine(Boom());
 	}
