@@ -7,7 +7,7 @@ public class FPSInputControllerNew : MonoBehaviour {
 	public InputControl control;
 	public TouchScreenVal touchShoot, touchZoom, touchMove, touchReload, touchChangeWeapon, touchSprint;	
 	public float TouchSensMult;
-	bool inflag, flag, flag1;
+	bool zoomHeld, flag, flag1;
 	
 	bool gameEnded;
 
@@ -73,10 +73,10 @@ public class FPSInputControllerNew : MonoBehaviour {
 			{
 				// Touch y counts from the bottom and GUI rects from the top, so y is flipped. For
 				// example, y 100 on a 720-high screen becomes 620.
-				Vector2 v2 = new Vector2(Input.touches[i].position.x, Screen.height - Input.touches[i].position.y);
+				Vector2 point = new Vector2(Input.touches[i].position.x, Screen.height - Input.touches[i].position.y);
 
 				// Only touches outside every control area steer the camera.
-				if(!touchShoot.AreaTouch.Contains(v2) && !touchZoom.AreaTouch.Contains(v2) && !touchMove.AreaTouch.Contains(v2) && !touchReload.AreaTouch.Contains(v2) && !touchChangeWeapon.AreaTouch.Contains(v2) && !touchSprint.AreaTouch.Contains(v2)){
+				if(!touchShoot.AreaTouch.Contains(point) && !touchZoom.AreaTouch.Contains(point) && !touchMove.AreaTouch.Contains(point) && !touchReload.AreaTouch.Contains(point) && !touchChangeWeapon.AreaTouch.Contains(point) && !touchSprint.AreaTouch.Contains(point)){
 
 					if (Input.touches[i].phase == TouchPhase.Moved)
 					{
@@ -93,10 +93,10 @@ public class FPSInputControllerNew : MonoBehaviour {
 				}
 			}
 			if(touchZoom.OnTouchPress()){
-				inflag = true;
+				zoomHeld = true;
 			}
-			if(touchZoom.OnTouchRelease() && inflag){
-				inflag = false;
+			if(touchZoom.OnTouchRelease() && zoomHeld){
+				zoomHeld = false;
 			}
 		
 			// Buttons are held states: each frame sets them true while pressed and false
@@ -121,9 +121,9 @@ public class FPSInputControllerNew : MonoBehaviour {
 			}else{
 				control.sprintHold = false;
 			}
-			Vector2 v2ss = touchMove.OnTouchDirection(false);
-			control.moveX = v2ss.x;
-			control.moveY = v2ss.y;
+			Vector2 move = touchMove.OnTouchDirection(false);
+			control.moveX = move.x;
+			control.moveY = move.y;
 		}else{
 			// With no fingers down, or once the game has ended or paused, all input is cleared.
 			control.lookX = 0;
@@ -134,7 +134,6 @@ public class FPSInputControllerNew : MonoBehaviour {
 	}
 	void OnGUI(){
 		if(!gameEnded){
-			Event e = Event.current;
 			touchShoot.Draw();
 			touchZoom.Draw();
 			touchMove.Draw();

@@ -69,10 +69,6 @@ namespace UnityEngine {
 		public static void SetFloat(string key, float value){ Set(key, value); }
 	}
 
-	public class Event {
-		public static Event current = new Event();
-	}
-
 	public static class GUI {
 		public static void Box(Rect position, string text){ EngineHost.Drawn.Add("Box " + position + " " + text); }
 	}
