@@ -9,7 +9,7 @@ public class EnemySoldier : MonoBehaviour {
 	public GameObject MuzzleParticle;
 	public string SoundFXGroup;
 	public string FireSoundsGroup;
-	private bool _reproducingSound;
+	private bool _playingSound;
 	
 	protected Animator _anim;
 	protected GameObject _player;
@@ -85,15 +85,13 @@ public class EnemySoldier : MonoBehaviour {
 	
 	IEnumerator Shoot(){
 		gun.SetActive(true);
-		float rand  = Random.RandomRange(1f,5f);
-		yield return new WaitForSeconds(rand);
+		yield return new WaitForSeconds(Random.RandomRange(1f,5f));
 		if(MuzzleParticle){
 			MuzzleParticle.SetActive(true);
 		}
 		// Damage is raised on every shot with no line-of-sight check.
 		GameEvents.HitPlayer(damage);
-		float rand2  = Random.RandomRange(0.5f,1.5f);
-		yield return new WaitForSeconds(rand2);
+		yield return new WaitForSeconds(Random.RandomRange(0.5f,1.5f));
 		if(MuzzleParticle){
 			MuzzleParticle.SetActive(false);
 		}
@@ -105,12 +103,12 @@ public class EnemySoldier : MonoBehaviour {
 	IEnumerator PlaySoundForSeconds(float secs)
 	{
 		// A new fire sound starts only after the previous clip's length plus 3 seconds.
-		if(!_reproducingSound){
-			_reproducingSound = true;
+		if(!_playingSound){
+			_playingSound = true;
 			AudioClip c = SoundManager.LoadFromGroup(FireSoundsGroup);
 			SoundManager.PlaySFX(transform.GetChild(0).gameObject, c, false, 0, float.MaxValue, float.MaxValue, null, SoundDuckingSetting.DoNotDuck);
 			yield return new WaitForSeconds(c.length + 3);
-			_reproducingSound = false;
+			_playingSound = false;
 		}else{
 			yield return new WaitForEndOfFrame();
 		}

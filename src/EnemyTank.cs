@@ -66,8 +66,7 @@ public class EnemyTank : MonoBehaviour {
 	
 	IEnumerator Shoot(){
 		while(true){
-			float rand  = Random.RandomRange(1f,5f);
-			yield return new WaitForSeconds(rand);
+			yield return new WaitForSeconds(Random.RandomRange(1f,5f));
 			if(MuzzleParticle){
 				MuzzleParticle.SetActive(true);
 				MuzzleParticle.GetComponent<ParticleSystem>().Play();
@@ -80,8 +79,7 @@ public class EnemyTank : MonoBehaviour {
 			if(!Physics.Linecast(cannon.transform.position, _player.transform.position,out hit, ObstaclesMask)){
 				GameEvents.HitPlayer(damage);
 			}
-			float rand2  = Random.RandomRange(0.5f,1.5f);
-			yield return new WaitForSeconds(rand2);
+			yield return new WaitForSeconds(Random.RandomRange(0.5f,1.5f));
 			if(MuzzleParticle){
 				MuzzleParticle.SetActive(false);
 			}
