@@ -35,10 +35,10 @@ public class BannerLoader : MonoBehaviour {
 		text.text = "Banner Loaded";
 	}
 	
-	void BannerFailed(string id)
+	void BannerFailed(string error)
 	{
-		text.text = id;
-		Debug.LogError(id);
+		text.text = error;
+		Debug.LogError(error);
 	}
 
 	void OnMouseDown()
